@@ -12,6 +12,12 @@ public static class Play
 	/// <summary>Loads a scene with fresh prefs, input and log.</summary>
 	public static void Load(string scene)
 	{
+		Reset();
+		Engine.Load(scene);
+	}
+
+	public static void Reset()
+	{
 		File.Delete(PrefsFile);
 		PlayerPrefs.UseFile(PrefsFile);
 		Engine.buildScene = Scenes.Build;
@@ -20,7 +26,6 @@ public static class Play
 		Engine.log.Clear();
 		Engine.errors.Clear();
 		Engine.quit = false;
-		Engine.Load(scene);
 	}
 
 	public static void Frames(int count)
