@@ -53,4 +53,49 @@ public static class Play
 	{
 		return (T)GameObject.Find(name).GetComponent(typeof(T));
 	}
+
+	/// <summary>
+	/// A race scene for a track, as the car choice leaves it: the player's car 0 on grid slot 0,
+	/// AI cars 1 to ncar-1 on the next slots; one frame run.
+	/// </summary>
+	public static CarControl Race(int track, int ncar, int nlap, bool mobile = false)
+	{
+		Reset();
+		MenuScript.ncar = ncar;
+		MenuScript.nlap = nlap;
+		MenuScript.soundfx = true;
+		MenuScript.zik = true;
+		MenuScript.championship = false;
+		MenuScript.ilang = 0;
+		CarMain.mobile = mobile;
+		CarMain.ntrack = track;
+		CarMain.driver_car = 0;
+		CarMain.computer_cars = Enumerable.Range(1, ncar - 1).ToArray();
+		CarMain.computer_pos = Enumerable.Range(0, ncar).ToArray();
+		Engine.Load("sc1");
+		Frames(1);
+		return Find<CarControl>("car0");
+	}
+
+	/// <summary>Runs the countdown: the race starts after 4 s.</summary>
+	public static void Countdown()
+	{
+		Frames(240);
+	}
+
+	/// <summary>Waypoint k (from 1) of the list that the cars follow.</summary>
+	public static Vector3 Waypoint(int k)
+	{
+		return AIDriverController.wps[k - 1].position;
+	}
+
+	/// <summary>Moves a car onto each waypoint in turn, a frame at each.</summary>
+	public static void Drive(string car, int fromWaypoint, int toWaypoint)
+	{
+		for (int k = fromWaypoint; k <= toWaypoint; k++)
+		{
+			GameObject.Find(car).transform.position = Waypoint(k);
+			Frames(1);
+		}
+	}
 }

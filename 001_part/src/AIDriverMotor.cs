@@ -1,6 +1,9 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// Puts the AI's torque and grip on its car's wheels.
+/// </summary>
 [Serializable]
 public class AIDriverMotor : MonoBehaviour
 {
@@ -12,4 +15,18 @@ public class AIDriverMotor : MonoBehaviour
 
 	[NonSerialized]
 	public static int torque;
+
+	public virtual void FixedUpdate()
+	{
+		foreach (WheelCollider wheel in GetComponentsInChildren(typeof(WheelCollider)))
+		{
+			wheel.motorTorque = torque;
+			WheelFrictionCurve forward = wheel.forwardFriction;
+			forward.stiffness = forwardStifness;
+			wheel.forwardFriction = forward;
+			WheelFrictionCurve sideways = wheel.sidewaysFriction;
+			sideways.stiffness = sidewaysStifness;
+			wheel.sidewaysFriction = sideways;
+		}
+	}
 }

@@ -545,7 +545,7 @@ public class CarMain : MonoBehaviour
 			new Vector3(30f, 3f, 98f),
 			new Vector3(30f, 3f, 86f),
 			new Vector3(10f, 3f, 98f),
-			new Vector3(10f, 3f, 8f)
+			new Vector3(10f, 3f, 86f)
 		};
 		CarMain.start_positions[7] = new Vector3[]
 		{
@@ -706,6 +706,7 @@ public class CarMain : MonoBehaviour
 
 	public virtual void Update()
 	{
+		this.m_bBrakeRelease = this.SendInput(this.m_Car, this.reverseRequiresStop, this.m_bBrakeRelease);
 	}
 
 	/// <summary>
