@@ -80,7 +80,8 @@ public static class Play
 	/// <summary>Runs the countdown: the race starts after 4 s.</summary>
 	public static void Countdown()
 	{
-		Frames(240);
+		// A frame more than 4 s, whatever the rounding of the clock.
+		Frames(245);
 	}
 
 	/// <summary>Waypoint k (from 1) of the list that the cars follow.</summary>
