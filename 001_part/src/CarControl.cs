@@ -1244,10 +1244,12 @@ public class CarControl : MonoBehaviour
 		{
 			for (int i = 0; i < CarMain.ncar; i++)
 			{
+				// i is the car's grid index; its model index keys encar, laps and fulltime.
+				int m = (i == 0) ? CarMain.driver_car : CarMain.computer_cars[i - 1];
 				bool trace = false;
 				for (int j = 0; j < nfinished; j++)
 				{
-					if (encar[j] == i)
+					if (encar[j] == m)
 						trace = true;
 				}
 				if (!trace)
@@ -1259,14 +1261,14 @@ public class CarControl : MonoBehaviour
 					if (wp == 0)
 						wp = 1;
 					float time = theRaceTime;
-					float laps1 = CarMain.totallap - laps[i];
+					float laps1 = CarMain.totallap - laps[m];
 					float cwps = AIDriverController.wps.Count;
 					float cwpneeded = wp;
-					if (laps[i] > 0)
-						time = time + (time / laps[i]) * (cwps / cwpneeded) * laps1;
+					if (laps[m] > 0)
+						time = time + (time / laps[m]) * (cwps / cwpneeded) * laps1;
 					else
 						time = time * (cwps / cwpneeded) * laps1;
-					fulltime[i] = fulltime[i] + time;
+					fulltime[m] = fulltime[m] + time;
 				}
 			}
 			Application.LoadLevel("Results");
