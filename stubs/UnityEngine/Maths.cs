@@ -217,16 +217,6 @@ namespace UnityEngine
 		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
 		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
 		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
-
-		public static bool operator ==(Color p, Color q)
-		{
-			return p.r == q.r && p.g == q.g && p.b == q.b && p.a == q.a;
-		}
-
-		public static bool operator !=(Color p, Color q)
-		{
-			return !(p == q);
-		}
 	}
 
 	public struct Rect
