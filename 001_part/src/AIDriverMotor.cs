@@ -16,9 +16,16 @@ public class AIDriverMotor : MonoBehaviour
 	[NonSerialized]
 	public static int torque;
 
+	private Component[] wheels;
+
+	public virtual void Awake()
+	{
+		wheels = GetComponentsInChildren(typeof(WheelCollider));
+	}
+
 	public virtual void FixedUpdate()
 	{
-		foreach (WheelCollider wheel in GetComponentsInChildren(typeof(WheelCollider)))
+		foreach (WheelCollider wheel in wheels)
 		{
 			wheel.motorTorque = torque;
 			WheelFrictionCurve forward = wheel.forwardFriction;
