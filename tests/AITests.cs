@@ -49,6 +49,16 @@ public class AITests
 		Play.Frames(1);
 		WheelCollider front = (WheelCollider)GameObject.Find("car2").transform.GetChild(0).GetComponent(typeof(WheelCollider));
 		Assert.InRange(front.steerAngle, 0.1f, 45f);
+		// Each heads for WP6 of its own folder: car1 (model 1) of Waypoints2, car2 (model 2) of Waypoints1.
+		Play.Drive("car1", 1, 5);
+		Play.Frames(1);
+		foreach (var (car, folder) in new[] { ("car1", "Waypoints2"), ("car2", "Waypoints1") })
+		{
+			Transform body = GameObject.Find(car).transform;
+			Vector3 toTarget = body.InverseTransformPoint(GameObject.Find(folder).transform.GetChild(5).position);
+			front = (WheelCollider)body.GetChild(0).GetComponent(typeof(WheelCollider));
+			Assert.Equal(Mathf.Atan2(toTarget.x, toTarget.z) * Mathf.Rad2Deg, front.steerAngle, 2);
+		}
 	}
 
 	[Fact]

@@ -31,7 +31,7 @@ public class AIDriverController : MonoBehaviour
 	public static GameObject playerCar;
 
 	/// <summary>
-	/// The waypoints of the track, shared by every car.
+	/// The waypoints of the track that the player's car follows.
 	/// </summary>
 	[NonSerialized]
 	public static List<Transform> wps = new List<Transform>();
@@ -41,6 +41,12 @@ public class AIDriverController : MonoBehaviour
 	/// </summary>
 	[NonSerialized]
 	public static int[] currentwps = new int[8];
+
+	/// <summary>
+	/// The waypoints of this car's own folder, which it follows.
+	/// </summary>
+	[NonSerialized]
+	public List<Transform> waypoints;
 
 	public int ncar;
 
@@ -58,7 +64,8 @@ public class AIDriverController : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		wps = (GetComponent(typeof(AIWaypointEditor)) as AIWaypointEditor).getWaypoints();
+		waypoints = (GetComponent(typeof(AIWaypointEditor)) as AIWaypointEditor).getWaypoints();
+		wps = waypoints;
 		currentwps = new int[CarMain.ncar];
 		// The wheels ahead of the car's centre steer.
 		frontWheels = new List<WheelCollider>();
@@ -73,7 +80,7 @@ public class AIDriverController : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Transform target = wps[currentwps[icar]];
+		Transform target = waypoints[currentwps[icar]];
 		Vector3 toTarget = transform.InverseTransformPoint(target.position);
 		float steer = Mathf.Clamp(Mathf.Atan2(toTarget.x, toTarget.z) * Mathf.Rad2Deg, -maxSteerAngle, maxSteerAngle);
 		foreach (WheelCollider wheel in frontWheels)
@@ -88,7 +95,7 @@ public class AIDriverController : MonoBehaviour
 			{
 				newlap = true;
 			}
-			if (iwp >= wps.Count)
+			if (iwp >= waypoints.Count)
 			{
 				iwp = 0;
 			}

@@ -45,11 +45,11 @@ public class AIRespawnController : MonoBehaviour
 		// From two waypoints behind the one it heads for, up to three waypoints are tried, stepping
 		// back one at a time, for one with no other car within 12 units.
 		AIDriverController driver = GetComponent(typeof(AIDriverController)) as AIDriverController;
-		int count = AIDriverController.wps.Count;
+		int count = driver.waypoints.Count;
 		int wp = (AIDriverController.currentwps[driver.icar] - 2 + count) % count;
 		for (int tries = 0; tries < 3; tries++, wp = (wp - 1 + count) % count)
 		{
-			Transform way = AIDriverController.wps[wp];
+			Transform way = driver.waypoints[wp];
 			bool free = true;
 			for (int i = 0; i < ncar; i++)
 			{
