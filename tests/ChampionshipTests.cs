@@ -98,7 +98,7 @@ public class ChampionshipTests
 			ResultsScript results = Play.Find<ResultsScript>("Results");
 			Assert.Equal(new[] { 5, 0, -1 }, results.encar.Take(3));
 			Assert.Equal(new[] { "1st :", "2nd :", null }, results.es1.Take(3));
-			Assert.Equal("01:40:0", results.es3[1]);
+			Assert.Equal("01:40:00", results.es3[1]);
 			Assert.Equal(saved ? 1 : 2, PlayerPrefs.GetInt("ranks12", 0));
 			Assert.Equal(saved ? 50f : 100f, PlayerPrefs.GetFloat("times12", 0f));
 		}

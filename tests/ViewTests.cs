@@ -91,25 +91,32 @@ public class ViewTests
 	}
 
 	[Fact]
-	public void CarMainSendsInputToThePlayersCarPrefabWithOrWithoutStopBeforeReverse()
+	public void CarMainSendsInputToThePlayersCarWithOrWithoutStopBeforeReverse()
 	{
-		Play.Race(0, 2, 1);
+		CarControl car = Play.Race(0, 2, 1);
 		CarMain main = Play.Find<CarMain>("CarMain");
-		CarControl prefab = CarMain.__m_Car.GetComponent(typeof(CarControl)) as CarControl;
 		Engine.axes["Vertical"] = -1f;
 		Engine.axes["Horizontal"] = 0.5f;
 		Play.Frames(1);
-		Assert.Equal(-1, prefab.gearInput);
-		Assert.Equal(1f, prefab.motorInput);
-		Assert.Equal(0.5f, prefab.steerInput);
-		// Requiring a stop, it reads no pedal: at a standstill it goes to neutral and arms the
-		// brake release.
-		Assert.True(main.SendInput(null, true, false));
-		Assert.Equal(0, prefab.gearInput);
-		Assert.Equal(0f, prefab.steerInput);
-		prefab.rigidbody.velocity = prefab.transform.forward * 5f;
-		prefab.gearInput = -1;
-		Assert.True(main.SendInput(null, true, true));
-		Assert.Equal(-1, prefab.gearInput);
+		Assert.Equal(-1, car.gearInput);
+		Assert.Equal(1f, car.motorInput);
+		Assert.Equal(0.5f, car.steerInput);
+		// Requiring a stop, the reverse pedal brakes a car rolling forward; let go at a
+		// standstill, the forward pedal then picks drive.
+		main.reverseRequiresStop = true;
+		car.gearInput = 1;
+		car.rigidbody.velocity = car.transform.forward * 5f;
+		Play.Frames(1);
+		Assert.Equal(1, car.gearInput);
+		Assert.Equal(0f, car.motorInput);
+		Assert.Equal(1f, car.brakeInput);
+		car.rigidbody.velocity = Vector3.zero;
+		Engine.axes["Vertical"] = 0f;
+		Play.Frames(1);
+		Assert.Equal(0, car.gearInput);
+		Engine.axes["Vertical"] = 1f;
+		Play.Frames(1);
+		Assert.Equal(1, car.gearInput);
+		Assert.Equal(1f, car.motorInput);
 	}
 }

@@ -239,7 +239,7 @@ public class CarControl : MonoBehaviour
 		{
 			dbr = 170;
 		}
-		if ((Screen.width % 1024 == 0 || size == 3))
+		if ((Screen.width % 1024 == 0 || Screen.width > 1600))
 		{
 			dfl = 50;
 		}
@@ -523,6 +523,7 @@ public class CarControl : MonoBehaviour
 			WheelFL.RecalculateStuff();
 			WheelFR.RecalculateStuff();
 			WheelRL.RecalculateStuff();
+			WheelRR.RecalculateStuff();
 		}
 		mobileDevice = mobile;
 
@@ -808,6 +809,7 @@ public class CarControl : MonoBehaviour
 									if (nlap < CarMain.totallap)
 									{
 										nlap++;
+										CompleteLap(CarMain.driver_car);
 									}
 								}
 							}
@@ -988,7 +990,7 @@ public class CarControl : MonoBehaviour
 		{
 			tss3 = tss3 + ":0" + tims3;
 		}
-        tss3 = tss3 + ":" + Mathf.Floor(timh3 * 100);
+        tss3 = tss3 + ":" + Mathf.Floor(timh3 * 100).ToString("00");
         es3[nfinished - 1] = tss3;
         encar[nfinished - 1] = ncar;
 	}
@@ -1062,7 +1064,7 @@ public class CarControl : MonoBehaviour
 			{
 				laptimest = laptimest + ":0" + tims;
 			}
-			laptimest = laptimest + ":" + Mathf.Floor(timh * 100) + "";
+			laptimest = laptimest + ":" + Mathf.Floor(timh * 100).ToString("00");
 			// Best lap is shown only from the second lap on. It is cleared if any earlier lap was
 			// strictly faster, so a tie still counts as best.
 			if (laps[ncar] > 1)
@@ -1354,7 +1356,7 @@ public class CarControl : MonoBehaviour
         {
             tss = tss + ":0" + tims;
         }
-        tss = tss + ":" + Mathf.Floor(timh * 100);
+        tss = tss + ":" + Mathf.Floor(timh * 100).ToString("00");
         GUIStyle tStyle1 = new GUIStyle();
 		// Fonts are read at size - 1, size and size + 2, and size runs from 1 to 3, so font0 needs
 		// at least 6 entries.

@@ -774,16 +774,11 @@ public class CarMain : MonoBehaviour
 	/// </summary>
 	public virtual bool SendInput(CarControl Car, bool reverseRequiresStop, bool brakeRelease)
 	{
-		// The Car argument is always replaced here. Inputs go to the CarControl on the car prefab
-		// stored in __m_Car, not to whatever the caller passed in.
-		Car = (CarMain.__m_Car.GetComponent("CarControl") as CarControl);
 		float steerInput = 0f;
 		float num = 0f;
 		float num2 = 0f;
 		int handbrakeValue = 0;
-		// The flag picks which input block runs. When it is true, no input is read, so forward,
-		// reverse and steer stay at zero in the branch below.
-		if (!reverseRequiresStop)
+		// The pedals and steer are read the same way whether or not reverse requires a stop.
 		{
 			if (!CarMain.mobileDevice)
 			{

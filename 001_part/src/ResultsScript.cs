@@ -198,8 +198,7 @@ public class ResultsScript : MonoBehaviour
 			}
 			es2[i] = CarMain.cars_name[bestCar];
 			float time = best;
-			// Splits seconds into mm:ss:cc; 83.456 gives "01:23:45". Hundredths are not
-			// zero-padded, so 0.05 shows as "5".
+			// Splits seconds into mm:ss:cc; 83.456 gives "01:23:45" and 0.05 gives "00:00:05".
 			int seconds = (int)Mathf.Floor(time);
 			float minutes = Mathf.Floor(seconds / 60);
 			float secs = seconds - minutes * 60f;
@@ -207,7 +206,7 @@ public class ResultsScript : MonoBehaviour
 			string timeText;
 			timeText = ((!(minutes <= 9f)) ? RuntimeServices.op_Addition(Mathf.Floor(minutes / 10).ToString(), (minutes - Mathf.Floor(minutes / 10) * 10f).ToString()) : RuntimeServices.op_Addition("0", minutes));
 			timeText = ((!(secs <= 9f)) ? RuntimeServices.op_Addition(timeText, RuntimeServices.op_Addition(RuntimeServices.op_Addition(":", Mathf.Floor(secs / 10).ToString()), (secs - Mathf.Floor(secs / 10) * 10f).ToString())) : RuntimeServices.op_Addition(timeText, RuntimeServices.op_Addition(":0", secs)));
-			timeText = RuntimeServices.op_Addition(timeText, RuntimeServices.op_Addition(":", Mathf.Floor(fraction * 100f).ToString()));
+			timeText = RuntimeServices.op_Addition(timeText, RuntimeServices.op_Addition(":", Mathf.Floor(fraction * 100f).ToString("00")));
 			es3[i] = timeText;
 			best = 1000000f;
 			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(es1[i], es2[i]), es3[i]));
