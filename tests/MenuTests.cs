@@ -160,5 +160,21 @@ public class MenuTests
 		Assert.Equal(4, PlayerPrefs.GetInt("nlap", 0));
 		Play.Frames(1);
 		Assert.Equal("select_cars", Engine.loadedScene);
+		// Wider than 1600 pixels, with a font for each of the three sizes.
+		Engine.width = 1920;
+		try
+		{
+			Play.Load("Menu");
+			MenuScript menu = Play.Find<MenuScript>("Menu");
+			menu.font0 = menu.font0.Take(3).ToArray();
+			Play.Frames(1);
+			Play.Click(1100, 300);
+			Play.Frames(1);
+			Assert.Equal("select_cars", Engine.loadedScene);
+		}
+		finally
+		{
+			Engine.width = 960;
+		}
 	}
 }

@@ -637,7 +637,7 @@ public class MenuScript : MonoBehaviour {
 						if(touch.position.x < 160*size) {
 							// Touch y starts at the bottom, so this is the lowest strip, matching
 							// brake images drawn at Screen.height-60*size-dec*size in GUI space.
-							if(touch.position.y < 60*size-dec*size) {
+							if(touch.position.y < 60*size+dec*size) {
 								brake = 1;
 							}
 						}
@@ -647,7 +647,7 @@ public class MenuScript : MonoBehaviour {
 					// brake.
 					if(touch.position.x > Screen.width-160*size) {
 						if(touch.position.x < Screen.width-70*size) {
-							if(touch.position.y < 60*size-dec*size) {
+							if(touch.position.y < 60*size+dec*size) {
 								brake = 1;
 							}
 						}
@@ -1030,8 +1030,7 @@ public class MenuScript : MonoBehaviour {
 							str = str+":0"+s;
 						}
 					
-						// The hundredths are not zero-padded, so 0.05 s prints as ":5", not ":05".
-						str = str+":"+Mathf.Floor(c*100);
+						str = str+":"+Mathf.Floor(c*100).ToString("00");
 						
 						GUI.Label(new Rect(Screen.width/2-110*size+(Screen.width/2)*j, i*24*size+22*size, 100*size, 30*size), str, textStyle7);
 					}
@@ -1071,7 +1070,7 @@ public class MenuScript : MonoBehaviour {
 						str = str+":0"+s;
 					}
 				
-					str = str+":"+Mathf.Floor(c*100);
+					str = str+":"+Mathf.Floor(c*100).ToString("00");
 				
 					
 					GUI.Label(new Rect(Screen.width/2-110*size+Screen.width/2, (6+i)*24*size+18*size, 100*size, 30*size), str, textStyle7);
@@ -1135,9 +1134,7 @@ public class MenuScript : MonoBehaviour {
 			}
 			loaded = true;
 			GUIStyle textStyle4 = new GUIStyle();
-			// Indexes font0[size], unlike the other styles, so at size 3 font0 needs a fourth
-			// entry.
-			textStyle4.font = font0[size];
+			textStyle4.font = font0[size-1];
 			textStyle4.normal.textColor = Color.red;
 			
 			GUI.Label(new Rect(0,4*size,200*size,30*size), textes[ilang][8], textStyle4);
@@ -1159,7 +1156,7 @@ public class MenuScript : MonoBehaviour {
 			System.GC.Collect();
 			
 			GUIStyle textStyle4 = new GUIStyle();
-			textStyle4.font = font0[size];
+			textStyle4.font = font0[size-1];
 			textStyle4.normal.textColor = Color.red;
 			
 			GUI.Label(new Rect(0,4*size,200*size,30*size), textes[ilang][8], textStyle4);
